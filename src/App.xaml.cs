@@ -50,7 +50,11 @@ namespace gScreenSaver
                 var window = new ScreenSaverWindow(movieController, 0);
                 movieController.Start();
                 if (!NativeMethods.GetClientRect((int)previewHwnd, out var lpRect))
+                {
+                    // Closing the only window ends the app, and the movie with it.
+                    window.Close();
                     return;
+                }
 
                 var wpfHandleParam = new HwndSourceParameters("sourceParams")
                 {
